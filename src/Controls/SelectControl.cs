@@ -76,7 +76,8 @@ namespace Torvoza.Controls
                 list.DataSource = rows;
                 filter.TextChanged += delegate { rows.RowFilter = string.Format("[{0}] LIKE '%{1}%'", ValueMember, filter.Text.Replace("'", "''")); };
                 list.CellDoubleClick += delegate { form.DialogResult = DialogResult.OK; };
-                list.KeyDown += (sender, e) => { if (e.KeyCode == Keys.Enter) { e.Handled = true; form.DialogResult = DialogResult.OK; } };
+                form.KeyPreview = true;
+                form.KeyDown += (sender, e) => { if (e.KeyCode == Keys.Enter) { e.Handled = true; form.DialogResult = DialogResult.OK; } };
                 form.Controls.Add(list);
                 form.Controls.Add(filter);
                 form.Controls.Add(filterCaption);

@@ -47,7 +47,11 @@ namespace DevExpress.XtraEditors
             label.Width = 18;
             label.BorderStyle = BorderStyle.FixedSingle;
             label.Cursor = Cursors.Default;
-            label.Click += delegate { OnClickButton(button); };
+            label.Click += delegate
+            {
+                Focus();
+                OnClickButton(button);
+            };
             Controls.Add(label);
         }
 
