@@ -27,7 +27,6 @@ namespace Torvoza.Controls
             imageList1 = new ImageList(components);
             popupMenuContext = new PopupMenu();
             barNavigation = new ToolStrip();
-            barNavigation.ImageList = imageList1;
             barStatus = new StatusStrip();
             Controls.Add(barNavigation);
             Controls.Add(barStatus);

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
@@ -20,13 +21,12 @@ namespace Torvoza.Controls
         private static readonly string[] Captions = { "导入", "保存", "退出" };
         private static readonly string[] ImportMenuCaptions = { "导入", "导入模板" };
         private readonly ToolStrip barNavigation;
-        private readonly ImageList imageList;
         private readonly Dictionary<ToolbarItems, BarItem> barItems = new Dictionary<ToolbarItems, BarItem>();
 
         public ToolbarManager(ToolStrip barNavigation, ImageList imageList, StatusStrip barStatus)
         {
             this.barNavigation = barNavigation;
-            this.imageList = imageList;
+            barNavigation.ImageList = imageList;
         }
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace Torvoza.Controls
         {
             foreach (ToolbarItems item in items)
             {
-                if (System.Array.IndexOf(beginGroupItems, item) != -1)
+                if (Array.IndexOf(beginGroupItems, item) != -1)
                     barNavigation.Items.Add(new ToolStripSeparator());
 
                 BarButtonItem barItem = new BarButtonItem();

@@ -33,7 +33,6 @@ namespace DevExpress.XtraBars
 
         public BarItemVisibility Visibility
         {
-            get { return Available ? BarItemVisibility.Always : BarItemVisibility.Never; }
             set { Available = value != BarItemVisibility.Never; }
         }
 
