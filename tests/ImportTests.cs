@@ -42,13 +42,13 @@ namespace Torvoza.Eip.Tests
         {
             HSSFWorkbook book = new HSSFWorkbook();
             ISheet sheet = book.CreateSheet();
+            int[] columns = { 0, 2, 4, 5, 6 };
             IRow header = sheet.CreateRow(0);
-            foreach (int column in new[] { 0, 2, 4, 5, 6 })
+            foreach (int column in columns)
                 header.CreateCell(column).SetCellValue("header");
             for (int i = 0; i < rows.Length; i++)
             {
                 IRow row = sheet.CreateRow(i + 1);
-                int[] columns = { 0, 2, 4, 5, 6 };
                 for (int j = 0; j < rows[i].Length; j++)
                 {
                     if (rows[i][j] is int)
@@ -110,7 +110,7 @@ namespace Torvoza.Eip.Tests
             {
                 () =>
                 {
-                    DataTable table = (DataTable)FormRunner.Field<Torvoza.Controls.DevGridControl>("dgDetail").DataSource;
+                    DataTable table = (DataTable)FormRunner.Field<DevGridControl>("dgDetail").DataSource;
                     foreach (DataRow row in table.Rows)
                         rows.Add(string.Join("|", new[] { "AssignScalarID", "Goods_No", "Goods_Name", "ColorID", "Color", "Long", "Size", "AutoStockQt", "BalanceScalarQt", "RemainScalarQt", "CanAssignQt", "Quantity", "AfterAssingQuantity", "Type" }.Select(field => row[field].ToString())));
                     GridView view = FormRunner.Field<GridView>("gvDetail");
