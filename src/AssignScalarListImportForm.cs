@@ -234,6 +234,8 @@ namespace Torvoza.Eip
             // Stays false when the file dialog is cancelled, and the caller then skips the quota
             // lookup.
             bool isOK = false;
+            Microsoft.Office.Interop.Excel.Application exlApp = null;
+            Microsoft.Office.Interop.Excel.Workbook wb = null;
 
             try
             {
@@ -249,9 +251,9 @@ namespace Torvoza.Eip
                     formWaiting.Show();
 
                     // Excel实例
-                    Microsoft.Office.Interop.Excel.Application exlApp = new Microsoft.Office.Interop.Excel.ApplicationClass();
+                    exlApp = new Microsoft.Office.Interop.Excel.ApplicationClass();
                     // 获取WorkBook 
-                    Microsoft.Office.Interop.Excel.Workbook wb = exlApp.Workbooks.Add(filePath);
+                    wb = exlApp.Workbooks.Add(filePath);
                     // 获取WorkSheet 
                     Microsoft.Office.Interop.Excel.Worksheet ws = (Microsoft.Office.Interop.Excel.Worksheet)wb.Worksheets[1];
 
@@ -317,7 +319,7 @@ namespace Torvoza.Eip
                         string colorName = ConvertService.ConvertToString(dtGoods.Rows[0]["Goods_Name"]);
 
                         // 判断颜色
-                        DataRow drColor = GenericCommon.GetDataRowByDataTableSelect(dtGoodsColor, string.Format("ColorID = '{0}'", colorID));
+                        DataRow drColor = GenericCommon.GetDataRowByDataTableSelect(dtGoodsColor, string.Format("ColorID = '{0}'", colorID.Replace("'", "''")));
                         if (drColor == null)
                         {
                             ((Microsoft.Office.Interop.Excel.Range)ws.Cells[i, (int)ImportColumn.ErrorText]).Value2 = "颜色不存在";
@@ -348,7 +350,8 @@ namespace Torvoza.Eip
                         ((Microsoft.Office.Interop.Excel.Range)ws.Cells[i, (int)ImportColumn.ErrorText]).Value2 = string.Empty;
 
                         string filter = string.Format("Goods_No = '{0}' AND ColorID = '{1}' AND Long = '{2}' AND Size = '{3}'",
-                            goodsNo, colorID, goodsLong, size);
+                            goodsNo.Replace("'", "''"), colorID.Replace("'", "''"),
+                            goodsLong.Replace("'", "''"), size.Replace("'", "''"));
                         // Rows with the same goods, colour, length and size are merged into one
                         // grid row, and their quantities are added together.
                         DataRow dr = GenericCommon.GetDataRowByDataTableSelect(dtAdd, filter);
@@ -382,10 +385,6 @@ namespace Torvoza.Eip
                     // into column ErrorText stay in the spreadsheet for staff to read. Alerts are
                     // turned off first so that Excel does not stop to ask before overwriting.
                     wb.SaveCopyAs(filePath);
-                    // 关闭Excel 
-                    wb.Close(false, string.Empty, false);
-                    // 退出 
-                    exlApp.Quit();
                     #endregion
 
                     isOK = true;
@@ -395,8 +394,18 @@ namespace Torvoza.Eip
             }
             finally
             {
-                // The waiting form is closed even when reading the sheet throws an exception, so
-                // it is never left open.
+                // Excel and the waiting form are closed even when reading the sheet throws an
+                // exception, so neither is left open.
+                // 关闭Excel 
+                if (wb != null)
+                {
+                    wb.Close(false, string.Empty, false);
+                }
+                // 退出 
+                if (exlApp != null)
+                {
+                    exlApp.Quit();
+                }
                 if (formWaiting != null)
                 {
                     formWaiting.Close();
@@ -429,7 +438,8 @@ namespace Torvoza.Eip
             foreach (DataRow drSource in dtTmp.Rows)
             {
                 string filter = string.Format("Goods_No = '{0}' AND ColorID = '{1}' AND Long = '{2}' AND Size = '{3}'",
-                    drSource["Goods_No"], drSource["ColorID"], drSource["Long"], drSource["size"]);
+                    drSource["Goods_No"].ToString().Replace("'", "''"), drSource["ColorID"].ToString().Replace("'", "''"),
+                    drSource["Long"].ToString().Replace("'", "''"), drSource["size"].ToString().Replace("'", "''"));
                 DataRow drCopy = GenericCommon.GetDataRowByDataTableSelect(ds.Tables[0], filter);
                 if (drCopy != null)
                 {
