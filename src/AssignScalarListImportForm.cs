@@ -316,7 +316,7 @@ namespace Torvoza.Eip
                             continue;
                         }
                         // 货品名称
-                        string colorName = ConvertService.ConvertToString(dtGoods.Rows[0]["Goods_Name"]);
+                        string goodsName = ConvertService.ConvertToString(dtGoods.Rows[0]["Goods_Name"]);
 
                         // 判断颜色
                         DataRow drColor = GenericCommon.GetDataRowByDataTableSelect(dtGoodsColor, string.Format("ColorID = '{0}'", colorID.Replace("'", "''")));
@@ -363,7 +363,7 @@ namespace Torvoza.Eip
                             dr["AssignScalarID"] = sltAssignScalar.Value;
                             dr["Type"] = 0;
                             dr["Goods_No"] = goodsNo;
-                            dr["Goods_Name"] = colorName;
+                            dr["Goods_Name"] = goodsName;
                             dr["ColorID"] = colorID;
                             dr["Color"] = colorRemark;
                             dr["Long"] = goodsLong;
@@ -615,11 +615,11 @@ namespace Torvoza.Eip
             }
 
             DataTable dtSource = (DataTable)dgDetail.DataSource;
-            foreach (DataRow drSoruce in dtSource.Rows)
+            foreach (DataRow drSource in dtSource.Rows)
             {
-                int quantity = ConvertService.ConvertToInt(drSoruce["Quantity"]);
-                int canAssignScalarQty = ConvertService.ConvertToInt(drSoruce["CanAssignQt"]);
-                int usableQty = ConvertService.ConvertToInt(drSoruce["RemainScalarQt"]);
+                int quantity = ConvertService.ConvertToInt(drSource["Quantity"]);
+                int canAssignScalarQty = ConvertService.ConvertToInt(drSource["CanAssignQt"]);
+                int usableQty = ConvertService.ConvertToInt(drSource["RemainScalarQt"]);
 
                 bool isMoreThanCanAssignQty = false;
                 bool isMoreThanUsableQty = false;
@@ -627,15 +627,15 @@ namespace Torvoza.Eip
 
                 if (isMoreThanCanAssignQty)
                 {
-                    drSoruce["Quantity"] = canAssignScalarQty;
-                    drSoruce["AfterAssingQuantity"] = ConvertService.ConvertToInt(drSoruce["BalanceScalarQt"]) + ConvertService.ConvertToInt(drSoruce["Quantity"]);
+                    drSource["Quantity"] = canAssignScalarQty;
+                    drSource["AfterAssingQuantity"] = ConvertService.ConvertToInt(drSource["BalanceScalarQt"]) + ConvertService.ConvertToInt(drSource["Quantity"]);
                 }
                 else if (isMoreThanUsableQty)
                 {
                     // A decrease is capped at the remaining free quota, so the stored value is the
                     // negative of RemainScalarQt.
-                    drSoruce["Quantity"] = -usableQty;
-                    drSoruce["AfterAssingQuantity"] = ConvertService.ConvertToInt(drSoruce["BalanceScalarQt"]) + ConvertService.ConvertToInt(drSoruce["Quantity"]);
+                    drSource["Quantity"] = -usableQty;
+                    drSource["AfterAssingQuantity"] = ConvertService.ConvertToInt(drSource["BalanceScalarQt"]) + ConvertService.ConvertToInt(drSource["Quantity"]);
                 }
             }
         }
@@ -649,11 +649,11 @@ namespace Torvoza.Eip
             DataTable dtSource = (DataTable)dgDetail.DataSource;
             if (dtSource == null)
                 return false;
-            foreach (DataRow drSoruce in dtSource.Rows)
+            foreach (DataRow drSource in dtSource.Rows)
             {
-                int quantity = ConvertService.ConvertToInt(drSoruce["Quantity"]);
-                int canAssignScalarQty = ConvertService.ConvertToInt(drSoruce["CanAssignQt"]);
-                int usableQty = ConvertService.ConvertToInt(drSoruce["RemainScalarQt"]);
+                int quantity = ConvertService.ConvertToInt(drSource["Quantity"]);
+                int canAssignScalarQty = ConvertService.ConvertToInt(drSource["CanAssignQt"]);
+                int usableQty = ConvertService.ConvertToInt(drSource["RemainScalarQt"]);
 
                 bool isMoreThanCanAssignQty = false;
                 bool isMoreThanUsableQty = false;
