@@ -203,9 +203,7 @@ namespace Torvoza.Eip
         /// <returns>DataTable</returns>
         private DataTable GetBillListDataSource()
         {
-            DataTable dtTmp = null;
-
-            dtTmp = new DataTable();
+            DataTable dtTmp = new DataTable();
             dtTmp.Columns.Add("ID", typeof(Guid));
             dtTmp.Columns.Add("AssignScalarID", typeof(string));
             dtTmp.Columns.Add("Goods_No", typeof(string));
@@ -439,7 +437,7 @@ namespace Torvoza.Eip
             {
                 string filter = string.Format("Goods_No = '{0}' AND ColorID = '{1}' AND Long = '{2}' AND Size = '{3}'",
                     drSource["Goods_No"].ToString().Replace("'", "''"), drSource["ColorID"].ToString().Replace("'", "''"),
-                    drSource["Long"].ToString().Replace("'", "''"), drSource["size"].ToString().Replace("'", "''"));
+                    drSource["Long"].ToString().Replace("'", "''"), drSource["Size"].ToString().Replace("'", "''"));
                 DataRow drCopy = GenericCommon.GetDataRowByDataTableSelect(ds.Tables[0], filter);
                 if (drCopy != null)
                 {
@@ -587,14 +585,12 @@ namespace Torvoza.Eip
 
             if (e.Column.FieldName.Equals("Quantity", StringComparison.OrdinalIgnoreCase))
             {
-                int afterQty = ConvertService.ConvertToInt(gvDetail.GetRowCellValue(e.RowHandle, "AfterAssingQuantity"));
                 int quantity = ConvertService.ConvertToInt(e.Value);
 
                 drFocus["AfterAssingQuantity"] = beforeQty + quantity;
             }
             else if (e.Column.FieldName.Equals("AfterAssingQuantity", StringComparison.OrdinalIgnoreCase))
             {
-                int quantity = ConvertService.ConvertToInt(gvDetail.GetRowCellValue(e.RowHandle, "Quantity"));
                 int afterQty = ConvertService.ConvertToInt(e.Value);
 
                 drFocus["Quantity"] = afterQty - beforeQty;
